@@ -1,0 +1,18 @@
+internal static class StringHasher
+{
+    internal static uint Fnv1aHash(string A_0)
+    {
+      uint num = 0;
+      if (A_0 != null)
+      {
+        // Null input returns 0, distinct from the offset basis an empty string yields; each char
+        // is mixed as one 16-bit unit, not as bytes.
+        num = 2166136261U;
+        for (int index = 0; index < A_0.Length; ++index)
+        {
+          num = ((uint) A_0[index] ^ num) * 16777619U;
+        }
+      }
+      return num;
+    }
+}
