@@ -137,7 +137,7 @@ namespace Microsoft.VisualStudio.Help.Interop {
     /// Managed event wrapper over the COM event interface; it is hidden from COM because only
     /// managed code subscribes through it.
     /// </summary>
-    [System.Runtime.InteropServices.ComEventInterface(typeof(IVsHelpEvents), typeof(IVsHelpEvents_EventProvider))]
+    [System.Runtime.InteropServices.ComEventInterface(typeof(IVsHelpEvents), typeof(HelpEventsSubscriber))]
     [System.Runtime.InteropServices.ComVisible(false)]
     public interface IVsHelpEvents_Event {
         event IVsHelpEvents_OnCollectionChangedEventHandler OnCollectionChanged;

@@ -66,8 +66,8 @@ namespace Devart.Data.MySql.Design
 		{
 			// Each type change resets direction to Input; direction and the output label stay
 			// editable only for stored procedures or when no command is attached.
-			m_cbParamDirection.SelectedIndex = m_cbParamDirection.Items.IndexOf(ParameterDirection.Input);
-			m_cbParamDirection.Enabled = m_tbParamLabelOut.Enabled = (Command==null || Command.CommandType == CommandType.StoredProcedure);
+			direction.SelectedIndex = direction.Items.IndexOf(ParameterDirection.Input);
+			direction.Enabled = directionLabel.Enabled = (Command==null || Command.CommandType == CommandType.StoredProcedure);
 			MySqlType as_type = (MySqlType)dbType;
 			// Size applies only to the listed string, binary, Enum and Set types.
 			ccParamSizeLabel.Enabled = (as_type == MySqlType.Enum || as_type == MySqlType.Binary || as_type == MySqlType.Char ||
@@ -75,7 +75,7 @@ namespace Devart.Data.MySql.Design
 			ccParamSizeBox.Enabled = ccParamSizeLabel.Enabled;
 			// Web projects override the rule above and always allow editing direction.
 			if (isWebEnvironment)
-				m_cbParamDirection.Enabled = m_tbParamLabelOut.Enabled = true;
+				direction.Enabled = directionLabel.Enabled = true;
 		}
 
 		#region Web Methods

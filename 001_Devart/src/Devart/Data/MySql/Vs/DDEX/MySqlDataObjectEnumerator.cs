@@ -331,7 +331,7 @@ namespace Devart.Data.MySql.Vs.DDEX
         {
           // With parameters a dialog collects values; Cancel returns the empty schema without
           // running.
-          DialogForm f = new DialogForm(new ProcedureExecutionForm() { Command = sp });
+          ParametersDialog f = new ParametersDialog(new MySqlParametersFrame() { Command = sp });
           f.Text = caption;
           if (f.ShowDialog() == DialogResult.Cancel)
             return schema;
