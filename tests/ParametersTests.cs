@@ -56,13 +56,16 @@ namespace Tests
       return (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box);
     }
 
-    /// <summary>Presses the form's button with this text, when the form is open.</summary>
+    /// <summary>
+    /// Presses the form's button with this text, when the form is open. The click is posted, so
+    /// the timer's tick ends first and can answer a dialog that the click opens.
+    /// </summary>
     public static bool Press(Form form, string text)
     {
       if (form == null)
         return false;
       Button button = All(form).OfType<Button>().First(b => b.Text == text);
-      button.PerformClick();
+      form.BeginInvoke((Action)button.PerformClick);
       return true;
     }
 
@@ -163,9 +166,9 @@ namespace Tests
       a.InitializeForWebEnvironment();
       b.InitializeForWebEnvironment();
       Assert.Equal(all.Except(new[] { MySqlType.Binary, MySqlType.Text, MySqlType.Blob, MySqlType.Set, MySqlType.Char,
-        MySqlType.Guid, MySqlType.Geometry, MySqlType.Json, MySqlType.Enum }), Types(a));
+        MySqlType.Guid, MySqlType.Geometry, MySqlType.Json, MySqlType.Enum }).ToArray(), Types(a));
       Assert.Equal(all.Except(new[] { MySqlType.ByteArray, MySqlType.Blob, MySqlType.MediumBlob, MySqlType.LongBlob,
-        MySqlType.TinyBlob, MySqlType.Binary, MySqlType.VarBinary, MySqlType.LongVarBinary, MySqlType.RefCursor }), Types(b));
+        MySqlType.TinyBlob, MySqlType.Binary, MySqlType.VarBinary, MySqlType.LongVarBinary, MySqlType.RefCursor }).ToArray(), Types(b));
     }
 
     [Theory]

@@ -30,9 +30,9 @@ namespace VisualStudio
       Name = System.IO.Path.GetFileName(Folder);
       _properties = new PropertyBag("DefaultNamespace", Name, "AssemblyName", Name,
         "FullPath", Folder + System.IO.Path.DirectorySeparatorChar);
-      Items = new ItemCollection(this, null);
+      Items = new ItemCollection(this);
       Items.Load(Folder);
-      // A web site is a folder with a web.config and no project file.
+      // A folder with a web.config is a web site.
       if (Directory.GetFiles(Folder).Any(f => string.Equals(System.IO.Path.GetFileName(f), "web.config", StringComparison.OrdinalIgnoreCase)))
         _webSite = new WebSite(this, _references);
     }
@@ -137,12 +137,10 @@ namespace VisualStudio
   {
     private static readonly string[] Skipped = { ".csproj", ".vbproj", ".sln", ".user" };
     private readonly SolutionProject _project;
-    private readonly SolutionItem _parent;
 
-    public ItemCollection(SolutionProject project, SolutionItem parent)
+    public ItemCollection(SolutionProject project)
     {
       _project = project;
-      _parent = parent;
     }
 
     public List<SolutionItem> List { get; } = new List<SolutionItem>();
@@ -227,7 +225,7 @@ namespace VisualStudio
       _collection = collection;
       FullPath = path;
       IsFolder = folder;
-      Children = new ItemCollection(project, this);
+      Children = new ItemCollection(project);
       if (folder)
         _properties = new PropertyBag("FullPath", path + System.IO.Path.DirectorySeparatorChar);
       else

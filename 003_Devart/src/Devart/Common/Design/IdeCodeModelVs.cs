@@ -507,7 +507,7 @@ namespace Devart.Common.Design
             folder = webSite.k().a("App_Code");
           }
 
-          return new VsIdeProjectItem(_project, folder.Collection.AddFromFile(fileName));
+          return new VsIdeProjectItem(_project, folder.ProjectItems.AddFromFile(fileName));
         }
 
         return new VsIdeProjectItem(_project, _project._project.ProjectItems.AddFromFile(fileName));

@@ -13,12 +13,12 @@ namespace Devart.Common.Design
     #region IDE
 
     /// <summary>
-    /// Visual Studio when its automation interop assembly is loaded in this AppDomain.
+    /// Visual Studio when the interop assembly that holds its DTE is loaded in this AppDomain.
     /// </summary>
     internal static IdeKind g()
     {
       foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-        if (assembly.GetName().Name == "EnvDTE")
+        if (assembly.GetType("EnvDTE.DTE", false) != null)
           return IdeKind.VisualStudio;
       return IdeKind.Unknown;
     }
