@@ -33,10 +33,7 @@ namespace Example
         ? typeof(MySqlProviderObjectFactory).Assembly
         : typeof(PartB::Devart.Data.MySql.Vs.DDEX.MySqlDataObjectEnumerator).Assembly;
 
-      // Where the IDE goes on once the package has registered its factory service.
-      DataProviderObjectFactory factory = new MySqlProviderObjectFactory();
-      DataConnectionSupport support = (DataConnectionSupport)factory.CreateObject(typeof(DataConnectionSupport));
-      DataConnection connection = new DataConnection(support, args[1]);
+      DataConnection connection = NewConnection(args[1]);
       if (!connection.Open(true))
       {
         Console.WriteLine("Connection not open.");
@@ -59,7 +56,7 @@ namespace Example
         return 0;
       }
 
-      string database = ((DbConnection)support.ProviderObject).Database;
+      string database = ((DbConnection)connection.ConnectionSupport.ProviderObject).Database;
       XmlDocument view = ((DataViewSupport)connection.GetService(typeof(DataViewSupport))).Xml;
       foreach (XmlElement folder in view.SelectNodes("/DataViewSupport/Folder"))
       {
@@ -126,7 +123,7 @@ namespace Example
         Console.Error.WriteLine("usage: split <Type> \"<identifier>\"");
         return 2;
       }
-      DataObjectIdentifierConverter converter = (DataObjectIdentifierConverter)Unopened().GetService(typeof(DataObjectIdentifierConverter));
+      DataObjectIdentifierConverter converter = (DataObjectIdentifierConverter)NewConnection("").GetService(typeof(DataObjectIdentifierConverter));
       object[] parts;
       try
       {
@@ -153,19 +150,22 @@ namespace Example
         Console.Error.WriteLine("usage: compare <versionA> <versionB>");
         return 2;
       }
-      DataSourceVersionComparer comparer = (DataSourceVersionComparer)Unopened().GetService(typeof(DataSourceVersionComparer));
+      DataSourceVersionComparer comparer = (DataSourceVersionComparer)NewConnection("").GetService(typeof(DataSourceVersionComparer));
       Console.WriteLine(Math.Sign(comparer.Compare(args[0], args[1])));
       return 0;
     }
 
-    /// <summary>
-    /// A connection that is not opened: the converter and the comparer need no server.
-    /// </summary>
-    private static DataConnection Unopened()
-    {
-      return new DataConnection((DataConnectionSupport)new MySqlProviderObjectFactory().CreateObject(typeof(DataConnectionSupport)), "");
-    }
-
     #endregion
+
+    /// <summary>
+    /// Where the IDE goes on once the package has registered its factory service: the factory's
+    /// connection support, and a connection on it (not opened; the converter and the comparer
+    /// need no server).
+    /// </summary>
+    private static DataConnection NewConnection(string connectionString)
+    {
+      DataProviderObjectFactory factory = new MySqlProviderObjectFactory();
+      return new DataConnection((DataConnectionSupport)factory.CreateObject(typeof(DataConnectionSupport)), connectionString);
+    }
   }
 }

@@ -16,7 +16,7 @@ namespace Devart.Data.MySql
       foreach (char c in name)
         if (!(c == '_' || c == '$' || (c < 128 && char.IsLetterOrDigit(c))))
           plain = false;
-      return plain ? name : "`" + name.Replace("`", "``") + "`";
+      return plain ? name : Quote(name);
     }
 
     /// <summary>

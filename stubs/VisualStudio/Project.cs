@@ -192,16 +192,11 @@ namespace VisualStudio
     public int Count { get { return List.Count; } }
 
     /// <summary>
-    /// By 1-based index or by name.
+    /// By 1-based index.
     /// </summary>
     public ProjectItem Item(object index)
     {
-      SolutionItem item = index is string
-        ? List.FirstOrDefault(i => string.Equals(i.Name, (string)index, StringComparison.OrdinalIgnoreCase))
-        : List[Convert.ToInt32(index) - 1];
-      if (item == null)
-        throw new ArgumentException("No item " + index + ".");
-      return item.Proxy;
+      return List[Convert.ToInt32(index) - 1].Proxy;
     }
 
     public ProjectItem AddFromFile(string FileName)
@@ -408,15 +403,11 @@ namespace VisualStudio
     public int Count { get { return _list.Count; } }
 
     /// <summary>
-    /// By 1-based index or by name.
+    /// By 1-based index.
     /// </summary>
     public Reference Item(object index)
     {
-      AssemblyFile reference = index is string
-        ? _list.FirstOrDefault(r => string.Equals(r.Name, (string)index, StringComparison.OrdinalIgnoreCase))
-        : _list[Convert.ToInt32(index) - 1];
-      if (reference == null)
-        throw new ArgumentException("No reference " + index + ".");
+      AssemblyFile reference = _list[Convert.ToInt32(index) - 1];
       // One object for both collections' callers: a Reference that is also an AssemblyReference.
       return Automation.Wrap<Reference>(reference, typeof(VsWebSite.AssemblyReference));
     }
