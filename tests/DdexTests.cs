@@ -147,7 +147,7 @@ namespace Tests
     [Theory]
     [InlineData("A")]
     [InlineData("B")]
-    public void EnumeratesArgumentsForeignKeyAndViewColumns(string part)
+    public void EnumeratesArgumentsForeignKeysViewColumnsAndTableParts(string part)
     {
       DataConnection connection = Opened();
       Assert.Equal(new[] { "same:func|(Result)|ReturnValue" },
@@ -156,6 +156,11 @@ namespace Tests
         Rows(Enumerate(connection, part, "ForeignKeyColumn", null, null, null), "Database", "Table", "Constraint", "Name"));
       Assert.Equal(new[] { "name", "dept" }, Rows(Enumerate(connection, part, "ViewColumn", "sample", "emp_dept"), "Name"));
       Assert.Null(Enumerate(connection, part, "ViewColumn", "sample", null));
+      Assert.Equal(new[] { "sample|emp|id|1", "sample|emp|name|2", "sample|emp|dept_id|3" },
+        Rows(Enumerate(connection, part, "Column", "sample", "emp", null), "Database", "Table", "Name", "Ordinal"));
+      Assert.Equal(new[] { "fk_emp_dept", "PRIMARY" }, Rows(Enumerate(connection, part, "Index", "sample", "emp", null), "Name"));
+      Assert.Equal(new[] { "PRIMARY|id|1" }, Rows(Enumerate(connection, part, "IndexColumn", "sample", "emp", "PRIMARY", null), "Index", "Name", "Ordinal"));
+      Assert.Equal(new[] { "fk_emp_dept|dept" }, Rows(Enumerate(connection, part, "ForeignKey", "sample", "emp", null), "Name", "ReferencedTable"));
     }
 
     [Theory]

@@ -31,14 +31,31 @@ namespace Devart.Data.MySql
       " WHERE (@r0 IS NULL OR SPECIFIC_SCHEMA = @r0) AND (@r1 IS NULL OR SPECIFIC_NAME = @r1)" +
       " AND (@r2 IS NULL OR PARAMETER_NAME = @r2) AND (@r3 IS NULL OR ROUTINE_TYPE = @r3)" +
       " ORDER BY 1, 2, ROUTINE_TYPE, 4";
-    private const string ViewColumns =
-      "SELECT c.TABLE_SCHEMA AS `Database`, c.TABLE_NAME AS `View`, c.COLUMN_NAME AS Name," +
+    // {0} names the owner item (Table or View); {1} may join what keeps only views.
+    private const string ColumnsOf =
+      "SELECT c.TABLE_SCHEMA AS `Database`, c.TABLE_NAME AS `{0}`, c.COLUMN_NAME AS Name," +
       " c.ORDINAL_POSITION AS Ordinal, c.DATA_TYPE AS DataType, c.CHARACTER_MAXIMUM_LENGTH AS Length," +
       " c.NUMERIC_PRECISION AS `Precision`, c.NUMERIC_SCALE AS Scale, c.IS_NULLABLE = 'YES' AS Nullable" +
-      " FROM information_schema.COLUMNS c JOIN information_schema.VIEWS v" +
-      " ON v.TABLE_SCHEMA = c.TABLE_SCHEMA AND v.TABLE_NAME = c.TABLE_NAME" +
+      " FROM information_schema.COLUMNS c {1}" +
       " WHERE (@r0 IS NULL OR c.TABLE_SCHEMA = @r0) AND (@r1 IS NULL OR c.TABLE_NAME = @r1)" +
       " AND (@r2 IS NULL OR c.COLUMN_NAME = @r2) ORDER BY 1, 2, 4";
+    private static readonly string Columns = string.Format(ColumnsOf, "Table", "");
+    private static readonly string ViewColumns = string.Format(ColumnsOf, "View", "JOIN information_schema.VIEWS v" +
+      " ON v.TABLE_SCHEMA = c.TABLE_SCHEMA AND v.TABLE_NAME = c.TABLE_NAME");
+    private const string Indexes =
+      "SELECT DISTINCT TABLE_SCHEMA AS `Database`, TABLE_NAME AS `Table`, INDEX_NAME AS Name" +
+      " FROM information_schema.STATISTICS WHERE (@r0 IS NULL OR TABLE_SCHEMA = @r0)" +
+      " AND (@r1 IS NULL OR TABLE_NAME = @r1) AND (@r2 IS NULL OR INDEX_NAME = @r2) ORDER BY 1, 2, 3";
+    private const string IndexColumns =
+      "SELECT TABLE_SCHEMA AS `Database`, TABLE_NAME AS `Table`, INDEX_NAME AS `Index`, COLUMN_NAME AS Name," +
+      " SEQ_IN_INDEX AS Ordinal FROM information_schema.STATISTICS WHERE (@r0 IS NULL OR TABLE_SCHEMA = @r0)" +
+      " AND (@r1 IS NULL OR TABLE_NAME = @r1) AND (@r2 IS NULL OR INDEX_NAME = @r2)" +
+      " AND (@r3 IS NULL OR COLUMN_NAME = @r3) ORDER BY 1, 2, 3, 5";
+    private const string ForeignKeys =
+      "SELECT CONSTRAINT_SCHEMA AS `Database`, TABLE_NAME AS `Table`, CONSTRAINT_NAME AS Name," +
+      " REFERENCED_TABLE_NAME AS ReferencedTable FROM information_schema.REFERENTIAL_CONSTRAINTS" +
+      " WHERE (@r0 IS NULL OR CONSTRAINT_SCHEMA = @r0) AND (@r1 IS NULL OR TABLE_NAME = @r1)" +
+      " AND (@r2 IS NULL OR CONSTRAINT_NAME = @r2) ORDER BY 1, 2, 3";
     private const string FullForeignKeyColumns =
       "SELECT TABLE_SCHEMA AS `Database`, TABLE_NAME AS `Table`, CONSTRAINT_NAME AS `Constraint`," +
       " COLUMN_NAME AS Name, ORDINAL_POSITION AS Ordinal, REFERENCED_TABLE_SCHEMA AS ReferencedDatabase," +
@@ -68,7 +85,11 @@ namespace Devart.Data.MySql
             }
             return Query(connection, "Arguments", Arguments, arg(0), routine, arg(2), kind);
           }
+        case "columns": return Query(connection, "Columns", Columns, arg(0), arg(1), arg(2));
         case "viewcolumns": return Query(connection, "ViewColumns", ViewColumns, arg(0), arg(1), arg(2));
+        case "indexes": return Query(connection, "Indexes", Indexes, arg(0), arg(1), arg(2));
+        case "indexcolumns": return Query(connection, "IndexColumns", IndexColumns, arg(0), arg(1), arg(2), arg(3));
+        case "foreignkeys": return Query(connection, "ForeignKeys", ForeignKeys, arg(0), arg(1), arg(2));
         case "fullforeignkeycolumns":
           return Query(connection, "FullForeignKeyColumns", FullForeignKeyColumns, arg(0), arg(1), arg(2));
         default: throw new ArgumentException("The metadata collection '" + collection + "' is not supported.");
