@@ -34,6 +34,7 @@ namespace Tests
     {
       Assert.Equal(1025, KeywordTables.KeywordTokens["select"]);
       Assert.Equal(KeywordTables.LimitToken, KeywordTables.KeywordTokens["limit"]);
+      Assert.Equal(55, KeywordTables.KeywordTokens["describe"]);
       Assert.Equal(9993, KeywordTables.SpecialTokens["'"]);
       Assert.Equal(10002, KeywordTables.SpecialTokens["`"]);
     }

@@ -212,7 +212,7 @@ namespace Devart.Data.MySql
             MySqlKeywordTables.KeywordTokens.Add("DELAY_KEY_WRITE", 52);
             MySqlKeywordTables.KeywordTokens.Add("DELAYED", 53);
             MySqlKeywordTables.KeywordTokens.Add("DESC", 54);
-            MySqlKeywordTables.KeywordTokens.Add("DESCRIBE", 45);
+            MySqlKeywordTables.KeywordTokens.Add("DESCRIBE", 55);
             MySqlKeywordTables.KeywordTokens.Add("DETERMINISTIC", 56);
             MySqlKeywordTables.KeywordTokens.Add("DIRECTORY", 57);
             MySqlKeywordTables.KeywordTokens.Add("DISTINCTROW", DistinctRowToken);
