@@ -13,11 +13,6 @@ namespace Devart.Data.MySql
   {
     private readonly MySqlParameterCollection parameters = new MySqlParameterCollection();
 
-    public MySqlCommand()
-      : this("", null)
-    {
-    }
-
     public MySqlCommand(string commandText, MySqlConnection connection)
     {
       CommandText = commandText;

@@ -33,8 +33,7 @@ namespace Devart.Data.MySql
               MySqlType = MySqlTypes.FromName(reader.GetString(2)),
               Size = reader.IsDBNull(3) ? 0 : (int)Math.Min(Convert.ToInt64(reader.GetValue(3)), int.MaxValue),
               Precision = reader.IsDBNull(4) ? (byte)0 : Convert.ToByte(reader.GetValue(4)),
-              Scale = reader.IsDBNull(5) ? (byte)0 : Convert.ToByte(reader.GetValue(5)),
-              IsNullable = true
+              Scale = reader.IsDBNull(5) ? (byte)0 : Convert.ToByte(reader.GetValue(5))
             });
       }
     }

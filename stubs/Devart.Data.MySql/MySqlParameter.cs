@@ -6,18 +6,14 @@ namespace Devart.Data.MySql
 {
   public class MySqlParameter : DbParameter
   {
-    /// <summary>The server type; DbType follows from it.</summary>
+    /// <summary>The server type.</summary>
     public MySqlType MySqlType { get; set; } = MySqlType.VarChar;
 
-    public override DbType DbType
-    {
-      get { return MySqlTypes.ToDbType(MySqlType); }
-      set { MySqlType = MySqlTypes.FromDbType(value); }
-    }
+    public override DbType DbType { get; set; } = DbType.String;
 
     public override void ResetDbType()
     {
-      MySqlType = MySqlType.VarChar;
+      DbType = DbType.String;
     }
 
     public override ParameterDirection Direction { get; set; } = ParameterDirection.Input;

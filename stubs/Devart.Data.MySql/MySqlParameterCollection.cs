@@ -13,7 +13,6 @@ namespace Devart.Data.MySql
     public new MySqlParameter this[int index]
     {
       get { return items[index]; }
-      set { items[index] = value; }
     }
 
     public override int Count { get { return items.Count; } }

@@ -14,8 +14,6 @@ namespace Devart.Data.MySql
     }
 
     public override DbConnection CreateConnection() { return new MySqlConnection(); }
-    public override DbCommand CreateCommand() { return new MySqlCommand(); }
-    public override DbParameter CreateParameter() { return new MySqlParameter(); }
     public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new DbConnectionStringBuilder(); }
   }
 }

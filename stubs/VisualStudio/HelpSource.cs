@@ -17,26 +17,16 @@ namespace VisualStudio
     private const int CONNECT_E_CANNOTCONNECT = unchecked((int)0x80040202);
     private readonly HelpEventsPoint _point = new HelpEventsPoint();
     private IVsHelpEvents_Event _events;
-    private string _filter = "";
 
     #region Help object
 
-    public string Collection { get; private set; } = "";
-
     public string Filter
     {
-      get { return _filter; }
-      set
-      {
-        _filter = value;
-        _point.Call(sink => sink.OnFilterChanged(value));
-      }
+      set { _point.Call(sink => sink.OnFilterChanged(value)); }
     }
 
     public void SetCollection(string collection, string filter)
     {
-      Collection = collection;
-      _filter = filter;
       _point.Call(sink => sink.OnCollectionChanged(collection, filter));
     }
 

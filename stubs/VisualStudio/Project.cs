@@ -232,7 +232,6 @@ namespace VisualStudio
 
     public string FullPath { get; }
     public bool IsFolder { get; }
-    public int CustomToolRuns { get; private set; }
     public ProjectItem Proxy { get { return _proxy ?? (_proxy = Automation.Wrap<ProjectItem>(this)); } }
     internal ItemCollection Children { get; }
 
@@ -314,11 +313,10 @@ namespace VisualStudio
     #region VSLangProj.VSProjectItem
 
     /// <summary>
-    /// No generator runs here; the run is counted.
+    /// Does nothing: no generator runs here.
     /// </summary>
     public void RunCustomTool()
     {
-      CustomToolRuns++;
     }
 
     #endregion
@@ -352,8 +350,6 @@ namespace VisualStudio
     }
 
     #region EnvDTE.Properties
-
-    public int Count { get { return _list.Count; } }
 
     /// <summary>
     /// By name or by 1-based index.

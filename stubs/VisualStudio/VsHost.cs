@@ -23,11 +23,6 @@ namespace VisualStudio
     public SolutionProject Project { get; }
 
     /// <summary>
-    /// The designer's host of the active document, when it is shown in a designer.
-    /// </summary>
-    public IDesignerHost DesignerHost { get { return _document?.Designer; } }
-
-    /// <summary>
     /// Opens the project's file of that name as the active document: in the designer for a form
     /// or user control, else as code.
     /// </summary>

@@ -10,8 +10,7 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
 
     public AdoDotNetConnectionProperties(string invariantName)
     {
-      // A factory that has no builder of its own gets the general one, as DbProviderFactory does.
-      builder = DbProviderFactories.GetFactory(invariantName).CreateConnectionStringBuilder() ?? new DbConnectionStringBuilder();
+      builder = DbProviderFactories.GetFactory(invariantName).CreateConnectionStringBuilder();
     }
 
     /// <summary>

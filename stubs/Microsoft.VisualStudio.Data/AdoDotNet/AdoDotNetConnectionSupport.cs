@@ -6,7 +6,7 @@ using System.Data.Common;
 
 namespace Microsoft.VisualStudio.Data.AdoDotNet
 {
-  public class AdoDotNetConnectionSupport : DataConnectionSupport
+  public abstract class AdoDotNetConnectionSupport : DataConnectionSupport
   {
     private readonly string invariantName;
     private DbConnection connection;
@@ -60,20 +60,12 @@ namespace Microsoft.VisualStudio.Data.AdoDotNet
     {
       if (serviceType == typeof(DataObjectIdentifierConverter))
         return CreateObjectIdentifierConverter();
-      if (serviceType == typeof(DataSourceInformation))
-        return CreateDataSourceInformation();
       return base.GetServiceImpl(serviceType);
     }
 
-    protected virtual DataSourceInformation CreateDataSourceInformation()
-    {
-      return new AdoDotNetDataSourceInformation(Site as DataConnection);
-    }
+    protected abstract DataSourceInformation CreateDataSourceInformation();
 
-    protected virtual DataObjectIdentifierConverter CreateObjectIdentifierConverter()
-    {
-      return new AdoDotNetObjectIdentifierConverter(Site as DataConnection);
-    }
+    protected abstract DataObjectIdentifierConverter CreateObjectIdentifierConverter();
 
     #endregion
   }
