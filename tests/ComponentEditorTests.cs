@@ -99,22 +99,25 @@ namespace Tests
     }
 
     [Theory]
-    [InlineData("Yes", DialogResult.OK, 1)]
-    [InlineData("No", DialogResult.Cancel, 0)]
-    [InlineData("Cancel", DialogResult.Cancel, 0)]
-    public void ClosingWithChangesAsksWhetherToApplyThem(string answer, DialogResult result, int commits)
+    [InlineData("Yes", true, DialogResult.OK, 1)]
+    [InlineData("Yes", false, DialogResult.Cancel, 1)]
+    [InlineData("No", true, DialogResult.Cancel, 0)]
+    [InlineData("Cancel", true, DialogResult.Cancel, 0)]
+    public void ClosingWithChangesAsksWhetherToApplyThem(string answer, bool accepted, DialogResult result, int commits)
     {
       using (Editor editor = Open())
       {
+        editor.Commit = () => accepted;
+        bool staysOpen = answer == "Cancel" || !accepted;
         string message = null;
         bool open = false;
         Func<bool> closeUnchanged = () => { open = editor.Visible; editor.Modified = false; return Dialogs.Press(editor, "Cancel"); };
         Func<bool>[] steps = { Edit(editor, "Cancel"), Answer(answer, box => message = Dialogs.MessageText(box)), closeUnchanged };
-        Dialogs.Answer(answer == "Cancel" ? steps : steps.Take(2).ToArray());
+        Dialogs.Answer(staysOpen ? steps : steps.Take(2).ToArray());
         Assert.Equal(result, editor.ShowDialog());
         Assert.Equal("Apply changes to component?", message);
         Assert.Equal(commits, editor.Commits);
-        Assert.Equal(answer == "Cancel", open);
+        Assert.Equal(staysOpen, open);
       }
     }
 

@@ -277,8 +277,8 @@ namespace Devart.Common.Design
 
       if (changed)
       {
-        // Button2 makes No the default answer. Yes commits, No discards, and Cancel keeps the form
-        // open.
+        // Button2 makes No the default answer. Yes commits (a commit that returns false keeps the
+        // form open), No discards, and Cancel keeps the form open.
         DialogResult res = MessageBox.Show(
             this, strAskChangeMessage, strAskChangeCaption,
             MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2
@@ -288,9 +288,9 @@ namespace Devart.Common.Design
         {
           if (PrepareChangeEvents())
           {
-            AcceptChanges();
-            DialogResult = DialogResult.OK;
-            e.Cancel = false;
+            e.Cancel = !AcceptChanges();
+            if (!e.Cancel)
+              DialogResult = DialogResult.OK;
           }
           else
           {
