@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using System.Xml;
 using Devart.Data.MySql.Vs.DDEX;
 using Microsoft.VisualStudio.Data;
@@ -230,6 +231,18 @@ namespace Tests
         },
         new[] { "CREATE PROCEDURE ddex_rules.Clash() SELECT 1", "CREATE FUNCTION ddex_rules.CLASH() RETURNS INT RETURN 1",
           "CREATE PROCEDURE ddex_rules.alone() SELECT 1" });
+    }
+
+    [Theory]
+    [InlineData("A")]
+    [InlineData("B")]
+    public void AFailedOpenReleasesTheProviderObject(string part)
+    {
+      DataConnection connection = Connect(Db.ConnectionStringWithout("Database"));
+      Exception refusal = Assert.Throws<Exception>(() => Enumerate(connection, part, "Table", null, null));
+      Assert.Equal("Cannot connect without database parameter selected.", refusal.Message);
+      // Another request for the provider object does not wait on the failed one.
+      Assert.True(Task.Run(() => { connection.GetLockedProviderObject(); connection.UnlockProviderObject(); }).Wait(5000));
     }
 
     [Theory]

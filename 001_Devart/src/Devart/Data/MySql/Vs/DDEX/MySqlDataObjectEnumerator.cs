@@ -33,29 +33,29 @@ namespace Devart.Data.MySql.Vs.DDEX
       // The provider object is locked here and released in the finally block, so every later path
       // must go through that block.
       MySqlConnection connection = Connection.GetLockedProviderObject() as MySqlConnection;
-      if (connection == null)
-        throw new ArgumentNullException("connection");
-      if (connection.State != ConnectionState.Open)
-        Connection.ConnectionSupport.Open(true);
-
-      string collection = Devart.Common.Utils.ToLowerInvariant(collectionName);
-
-      #region check for MySQL ver bellow 5
-      // 50000 stands for 5.0.0; below it these collections come back as an empty reader instead of
-      // querying the server.
-      if (MySqlDataObjectEnumerator.GetServerVersion(connection.ServerVersion) < 50000)
-        if (collection == "arguments" || collection == "views" ||
-            collection == "procedurecolumns" || collection == "procedures" || collection == "functions")
-        {
-          // The limit 0 query gives an empty result with the shape of a reader.
-          return new AdoDotNetDataReader(new MySqlCommand("select '0' limit 0", connection).ExecuteReader());
-        }
-
-
-      #endregion
-
       try
       {
+        if (connection == null)
+          throw new ArgumentNullException("connection");
+        if (connection.State != ConnectionState.Open)
+          Connection.ConnectionSupport.Open(true);
+
+        string collection = Devart.Common.Utils.ToLowerInvariant(collectionName);
+
+        #region check for MySQL ver bellow 5
+        // 50000 stands for 5.0.0; below it these collections come back as an empty reader instead of
+        // querying the server.
+        if (MySqlDataObjectEnumerator.GetServerVersion(connection.ServerVersion) < 50000)
+          if (collection == "arguments" || collection == "views" ||
+              collection == "procedurecolumns" || collection == "procedures" || collection == "functions")
+          {
+            // The limit 0 query gives an empty result with the shape of a reader.
+            return new AdoDotNetDataReader(new MySqlCommand("select '0' limit 0", connection).ExecuteReader());
+          }
+
+
+        #endregion
+
         // Non-string restrictions become null.
         string[] restrictions = new string[restrictionsObj.Length];
 

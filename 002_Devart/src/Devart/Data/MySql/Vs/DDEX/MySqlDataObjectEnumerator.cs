@@ -29,26 +29,27 @@ namespace Devart.Data.MySql.Vs.DDEX
 			string name = (string)parameters[0].ToString();
 
 			MySqlConnection connection = Connection.GetLockedProviderObject() as MySqlConnection;
-			if (connection == null)
-				throw new ArgumentNullException("connection");
-
-			if (connection.State != ConnectionState.Open)
-				Connection.ConnectionSupport.Open(true);
-
-			string lowerName = name.ToLowerInvariant();
-			// Servers below 5.0.0 (version number 50000) get an empty one-column reader for
-			// routine and view collections instead of a schema query.
-			if (GetVersionNumber(connection.ServerVersion) < 50000)
-			{
-				if (lowerName == "arguments" || lowerName == "views" || lowerName == "procedurecolumns" || lowerName == "procedures" || lowerName == "functions")
-					return new AdoDotNetDataReader(new MySqlCommand("select '0' limit 0", connection).ExecuteReader());
-			}
 
 			// Everything after GetLockedProviderObject runs inside this try, so
 			// UnlockProviderObject in the finally releases the lock on every path, including the
-			// early null return.
+			// early returns and throws.
 			try
 			{
+				if (connection == null)
+					throw new ArgumentNullException("connection");
+
+				if (connection.State != ConnectionState.Open)
+					Connection.ConnectionSupport.Open(true);
+
+				string lowerName = name.ToLowerInvariant();
+				// Servers below 5.0.0 (version number 50000) get an empty one-column reader for
+				// routine and view collections instead of a schema query.
+				if (GetVersionNumber(connection.ServerVersion) < 50000)
+				{
+					if (lowerName == "arguments" || lowerName == "views" || lowerName == "procedurecolumns" || lowerName == "procedures" || lowerName == "functions")
+						return new AdoDotNetDataReader(new MySqlCommand("select '0' limit 0", connection).ExecuteReader());
+				}
+
 				string[] restrictions = new string[restrictionsObj.Length];
 				for (int i = 0; i < restrictionsObj.Length; i++)
 				{
