@@ -194,18 +194,18 @@ namespace Tests
     [InlineData(CommandType.StoredProcedure, false, true)]
     [InlineData(CommandType.Text, false, false)]
     [InlineData(CommandType.Text, true, true)]
-    public void PartBTypeChangeSetsInputAndEnablesPrecisionForLongTypes(CommandType commandType, bool web, bool directionEnabled)
+    public void PartBTypeChangeSetsInputAndEnablesPrecisionForNumericTypes(CommandType commandType, bool web, bool directionEnabled)
     {
       MySqlCommand command = Command(commandType);
       FrameB frame = new FrameB { Command = command };
       if (web)
         frame.InitializeForWebEnvironment();
-      Pick(frame, MySqlType.Text);
-      Assert.Equal(MySqlType.Text, command.Parameters[0].MySqlType);
+      Pick(frame, MySqlType.Decimal);
+      Assert.Equal(MySqlType.Decimal, command.Parameters[0].MySqlType);
       Assert.Equal(ParameterDirection.Input, command.Parameters[0].Direction);
       Assert.Equal(directionEnabled, Dialogs.Find<Label>(frame, "directionLabel").Enabled);
       Assert.True(Dialogs.Find<Label>(frame, "precisionLabel").Enabled);
-      Pick(frame, MySqlType.Int);
+      Pick(frame, MySqlType.Text);
       Assert.False(Dialogs.Find<Label>(frame, "scaleLabel").Enabled);
     }
   }

@@ -371,7 +371,7 @@ namespace Devart.Common.Design
 
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      return _project.GetHashCode();
     }
 
     #endregion

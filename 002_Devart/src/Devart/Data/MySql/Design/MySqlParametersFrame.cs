@@ -112,9 +112,8 @@ namespace Devart.Data.MySql.Design
 				this.direction.Enabled = directionLabel.Enabled = false;
 
 			MySqlType type = (MySqlType)value;
-			// The precision and scale labels are enabled only for the listed blob, text and cursor
-			// types.
-			precisionLabel.Enabled = type == MySqlType.RefCursor || type == MySqlType.ByteArray || type == MySqlType.TinyBlob || type == MySqlType.Blob || type == MySqlType.Text || type == MySqlType.LongBlob || type == MySqlType.MediumBlob;
+			// The precision and scale labels are enabled only for the numeric types that have them.
+			precisionLabel.Enabled = type == MySqlType.Decimal || type == MySqlType.Float || type == MySqlType.Double;
 			scaleLabel.Enabled = precisionLabel.Enabled;
 
 			if (isWebEnvironment)

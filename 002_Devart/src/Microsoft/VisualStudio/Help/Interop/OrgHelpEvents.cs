@@ -44,9 +44,9 @@ namespace Microsoft.VisualStudio.Help.Interop
         lock (this)
         {
           AdviseSink sink;
-          int count = sinks.Count;
+          int count = sinks == null ? 0 : sinks.Count;
           int index = 0;
-          // Removing from an empty list is a no-op.
+          // Removing with no list or an empty list is a no-op.
           if (0 >= count)
           {
             return;
@@ -99,7 +99,7 @@ namespace Microsoft.VisualStudio.Help.Interop
         lock (this)
         {
           AdviseSink sink;
-          int count = sinks.Count;
+          int count = sinks == null ? 0 : sinks.Count;
           int index = 0;
           if (0 >= count)
           {
@@ -160,6 +160,8 @@ namespace Microsoft.VisualStudio.Help.Interop
             index++;
           }
           while (index < count);
+          connectionPoint = null;
+          sinks = null;
         }
         catch (System.Exception)
         {

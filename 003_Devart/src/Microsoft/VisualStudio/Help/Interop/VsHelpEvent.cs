@@ -129,7 +129,7 @@ namespace Microsoft.VisualStudio.Help.Interop
       {
         if (this.connectionPoint == null)
           return;
-        // Sinks are unadvised but the list and connection point are kept.
+        // Sinks are unadvised, then the list and connection point are dropped.
         int count = this.subscriptions.Count;
         if (count <= 0)
           return;
@@ -138,6 +138,8 @@ namespace Microsoft.VisualStudio.Help.Interop
           HelpEventsSink obj = (HelpEventsSink) this.subscriptions[index];
           this.connectionPoint.Unadvise(obj.Cookie);
         }
+        this.connectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) null;
+        this.subscriptions = (ArrayList) null;
       }
       catch (System.Exception)
       {

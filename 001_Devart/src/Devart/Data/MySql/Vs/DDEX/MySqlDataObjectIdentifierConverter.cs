@@ -112,14 +112,14 @@ namespace Devart.Data.MySql.Vs.DDEX
       string identifier = identifierPart.Trim();
       if (identifier.StartsWith("`"))
       {
-        if (!identifier.EndsWith("`"))
+        if (identifier.Length < 2 || !identifier.EndsWith("`"))
           throw new FormatException("Finish quote not found.");
         // Strips the outer backticks and unescapes doubled ones, e.g. `a``b` becomes a`b.
         return identifier.Substring(1, identifier.Length - 2).Replace("``", "`");
       }
       else if (identifier.StartsWith("\""))
       {
-        if (!identifier.EndsWith("\""))
+        if (identifier.Length < 2 || !identifier.EndsWith("\""))
           throw new FormatException("Finish quote not found.");
         return identifier.Substring(1, identifier.Length - 2).Replace("\"\"", "\"");
       }
