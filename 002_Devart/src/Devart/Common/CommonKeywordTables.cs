@@ -13,55 +13,55 @@ namespace Devart.Common
 		/// <summary>
 		/// Quotes, the block comment and punctuation, mapped to their token codes.
 		/// </summary>
-		public static readonly Hashtable a = Utils.CreateHashtable(true);
+		public static readonly Hashtable SpecialTokens = Utils.CreateHashtable(true);
 
 		/// <summary>
 		/// The standard SQL keywords, mapped to their token codes.
 		/// </summary>
-		public static readonly Hashtable zk = Utils.CreateHashtable(true);
+		public static readonly Hashtable KeywordTokens = Utils.CreateHashtable(true);
 
 		static CommonKeywordTables()
 		{
-			a.Add("'", 9993);
-			a.Add("\"", 9994);
-			a.Add("/*", 9995);
-			a.Add("*/", 9996);
-			a.Add("(", 9997);
-			a.Add(")", 9998);
-			a.Add(",", 9999);
-			a.Add(";", 10000);
-			a.Add(".", 10001);
-			zk.Add("ALL", 1001);
-			zk.Add("ALTER", 1002);
-			zk.Add("AND", 1003);
-			zk.Add("AS", 1004);
-			zk.Add("BY", 1005);
-			zk.Add("CREATE", 1006);
-			zk.Add("CROSS", 1007);
-			zk.Add("DELETE", 1008);
-			zk.Add("DISTINCT", 1009);
-			zk.Add("DROP", 1010);
-			zk.Add("FROM", 1011);
-			zk.Add("GROUP", 1012);
-			zk.Add("HAVING", 1013);
-			zk.Add("INNER", 1014);
-			zk.Add("INSERT", 1015);
-			zk.Add("INTO", 1016);
-			zk.Add("JOIN", 1017);
-			zk.Add("LEFT", 1018);
-			zk.Add("NULL", 1019);
-			zk.Add("ON", 1020);
-			zk.Add("OR", 1021);
-			zk.Add("ORDER", 1022);
-			zk.Add("OUTER", 1023);
-			zk.Add("RIGHT", 1024);
-			zk.Add("SELECT", 1025);
-			zk.Add("UNION", 1026);
-			zk.Add("UNIQUE", 1027);
-			zk.Add("UPDATE", 1028);
-			zk.Add("USING", 1029);
-			zk.Add("WHERE", 1030);
-			zk.Add("WITH", 1031);
+			SpecialTokens.Add("'", 9993);
+			SpecialTokens.Add("\"", 9994);
+			SpecialTokens.Add("/*", 9995);
+			SpecialTokens.Add("*/", 9996);
+			SpecialTokens.Add("(", 9997);
+			SpecialTokens.Add(")", 9998);
+			SpecialTokens.Add(",", 9999);
+			SpecialTokens.Add(";", 10000);
+			SpecialTokens.Add(".", 10001);
+			KeywordTokens.Add("ALL", 1001);
+			KeywordTokens.Add("ALTER", 1002);
+			KeywordTokens.Add("AND", 1003);
+			KeywordTokens.Add("AS", 1004);
+			KeywordTokens.Add("BY", 1005);
+			KeywordTokens.Add("CREATE", 1006);
+			KeywordTokens.Add("CROSS", 1007);
+			KeywordTokens.Add("DELETE", 1008);
+			KeywordTokens.Add("DISTINCT", 1009);
+			KeywordTokens.Add("DROP", 1010);
+			KeywordTokens.Add("FROM", 1011);
+			KeywordTokens.Add("GROUP", 1012);
+			KeywordTokens.Add("HAVING", 1013);
+			KeywordTokens.Add("INNER", 1014);
+			KeywordTokens.Add("INSERT", 1015);
+			KeywordTokens.Add("INTO", 1016);
+			KeywordTokens.Add("JOIN", 1017);
+			KeywordTokens.Add("LEFT", 1018);
+			KeywordTokens.Add("NULL", 1019);
+			KeywordTokens.Add("ON", 1020);
+			KeywordTokens.Add("OR", 1021);
+			KeywordTokens.Add("ORDER", 1022);
+			KeywordTokens.Add("OUTER", 1023);
+			KeywordTokens.Add("RIGHT", 1024);
+			KeywordTokens.Add("SELECT", 1025);
+			KeywordTokens.Add("UNION", 1026);
+			KeywordTokens.Add("UNIQUE", 1027);
+			KeywordTokens.Add("UPDATE", 1028);
+			KeywordTokens.Add("USING", 1029);
+			KeywordTokens.Add("WHERE", 1030);
+			KeywordTokens.Add("WITH", 1031);
 		}
 	}
 }

@@ -117,7 +117,7 @@ namespace Devart.Data.MySql
 		{
 			MySqlKeywordTables.ReservedWords = new ArrayList();
 			MySqlKeywordTables.SpecialTokens = Utils.CreateHashtable(true);
-			IEnumerator enumerator = ((IEnumerable)CommonKeywordTables.a).GetEnumerator();
+			IEnumerator enumerator = CommonKeywordTables.SpecialTokens.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
 				// The cast requires the source to enumerate DictionaryEntry items, as any
@@ -129,10 +129,10 @@ namespace Devart.Data.MySql
 				MySqlKeywordTables.SpecialTokens.Add(current.Key, current.Value);
 			}
 			MySqlKeywordTables.KeywordTokens = Utils.CreateHashtable(true);
-			IEnumerator enumerator1 = ((IEnumerable)CommonKeywordTables.zk).GetEnumerator();
-			while (enumerator1.MoveNext())
+			IEnumerator keywordEnumerator = CommonKeywordTables.KeywordTokens.GetEnumerator();
+			while (keywordEnumerator.MoveNext())
 			{
-				DictionaryEntry dictionaryEntry = (DictionaryEntry)enumerator1.Current;
+				DictionaryEntry dictionaryEntry = (DictionaryEntry)keywordEnumerator.Current;
 				MySqlKeywordTables.KeywordTokens.Add(dictionaryEntry.Key, dictionaryEntry.Value);
 			}
             // The MySQL-specific entries are added only after the shared entries are copied in.
