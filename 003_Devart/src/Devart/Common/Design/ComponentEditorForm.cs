@@ -233,14 +233,14 @@ namespace Devart.Common.Design
       // If getting the key fails, the registry step is skipped.
       try
       {
-        key = b.abs(Caller);
+        key = DesignUtils.GetPlacementKey(Caller);
       }
       catch
       {
       }
 
       if (key != null)
-        b.a(Microsoft.Win32.Registry.CurrentUser, key + this.Name, this);
+        DesignUtils.RestorePlacement(Microsoft.Win32.Registry.CurrentUser, key + this.Name, this);
 
       // The size is recorded after frames are embedded; Load puts it back if it changed before the
       // form was shown.
@@ -323,14 +323,14 @@ namespace Devart.Common.Design
       string key = null;
       try
       {
-        key = b.abs(Caller);
+        key = DesignUtils.GetPlacementKey(Caller);
       }
       catch
       {
       }
 
       if (key != null)
-        b.abs(Microsoft.Win32.Registry.CurrentUser, key + this.Name, this);
+        DesignUtils.SavePlacement(Microsoft.Win32.Registry.CurrentUser, key + this.Name, this);
     }
   }
 }

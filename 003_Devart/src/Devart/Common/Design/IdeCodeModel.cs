@@ -160,7 +160,7 @@ namespace Devart.Common.Design
   }
 
   /// <summary>
-  /// Each method switches on b.g(). Only VisualStudio is handled; any other value throws
+  /// Each method switches on DesignUtils.GetIdeKind(). Only VisualStudio is handled; any other value throws
   /// NotSupportedException, which is not caught.
   /// </summary>
   public sealed class IdeFactory
@@ -169,7 +169,7 @@ namespace Devart.Common.Design
     {
       try
       {
-        switch (b.g())
+        switch (DesignUtils.GetIdeKind())
         {
           case IdeKind.VisualStudio:
             return CreateVsIde(serviceProvider);
@@ -187,7 +187,7 @@ namespace Devart.Common.Design
     {
       try
       {
-        switch (b.g())
+        switch (DesignUtils.GetIdeKind())
         {
           case IdeKind.VisualStudio:
             return CreateVsIdeProject(designerHost);
@@ -205,7 +205,7 @@ namespace Devart.Common.Design
     {
       try
       {
-        switch (b.g())
+        switch (DesignUtils.GetIdeKind())
         {
           case IdeKind.VisualStudio:
             return CreateVsIdeProject(serviceProvider);
@@ -223,7 +223,7 @@ namespace Devart.Common.Design
     {
       try
       {
-        switch (b.g())
+        switch (DesignUtils.GetIdeKind())
         {
           case IdeKind.VisualStudio:
             return CreateVsIdeProjectItem(designerHost);

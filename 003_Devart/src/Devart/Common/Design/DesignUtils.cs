@@ -8,14 +8,14 @@ namespace Devart.Common.Design
   /// <summary>
   /// The host IDE in use, and the registry keys where dialogs keep their placement.
   /// </summary>
-  internal static class b
+  internal static class DesignUtils
   {
     #region IDE
 
     /// <summary>
     /// Visual Studio when the interop assembly that holds its DTE is loaded in this AppDomain.
     /// </summary>
-    internal static IdeKind g()
+    internal static IdeKind GetIdeKind()
     {
       foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
         if (assembly.GetType("EnvDTE.DTE", false) != null)
@@ -31,7 +31,7 @@ namespace Devart.Common.Design
     /// Software\&lt;top namespace&gt;\&lt;type full name&gt;\ of the caller; a form's name appended
     /// gives its subkey.
     /// </summary>
-    internal static string abs(object caller)
+    internal static string GetPlacementKey(object caller)
     {
       Type type = caller.GetType();
       return "Software\\" + (type.Namespace ?? type.Name).Split('.')[0] + "\\" + type.FullName + "\\";
@@ -40,7 +40,7 @@ namespace Devart.Common.Design
     /// <summary>
     /// Restores the location and size saved under root\path, if there are any.
     /// </summary>
-    internal static void a(RegistryKey root, string path, Form form)
+    internal static void RestorePlacement(RegistryKey root, string path, Form form)
     {
       using (RegistryKey key = root.OpenSubKey(path))
       {
@@ -54,7 +54,7 @@ namespace Devart.Common.Design
     /// <summary>
     /// Saves the form's location and size (its normal ones when it is maximized) under root\path.
     /// </summary>
-    internal static void abs(RegistryKey root, string path, Form form)
+    internal static void SavePlacement(RegistryKey root, string path, Form form)
     {
       Rectangle bounds = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
       using (RegistryKey key = root.CreateSubKey(path))
