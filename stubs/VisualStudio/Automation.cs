@@ -1,7 +1,7 @@
 // Stands in for the COM side of Visual Studio's automation objects: a plain class of this folder
-// is handed out through the real interop interfaces (EnvDTE, VSLangProj, VsWebSite, the project's
-// VsInterfaces, IDesignerHost), each call going to the class's member of the same name and
-// parameters. Members the class lacks were never called and throw NotImplementedException.
+// is handed out through the real interop interfaces (EnvDTE, VSLangProj, VsWebSite,
+// IDesignerHost), each call going to the class's member of the same name and parameters. Members
+// the class lacks were never called and throw NotImplementedException.
 using System;
 using System.Reflection;
 using System.Runtime.ExceptionServices;

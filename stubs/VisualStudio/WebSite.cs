@@ -1,10 +1,9 @@
-// Stands in for a web-site project's object (VsWebSite.VSWebSite, and the project's own
-// VsInterfaces.a): its assembly references and its code folders (App_Code).
+// Stands in for a web-site project's object (VsWebSite.VSWebSite): its assembly references and
+// its code folders (App_Code).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Devart.Common.Design;
 using EnvDTE;
 using VsWebSite;
 
@@ -23,39 +22,36 @@ namespace VisualStudio
       _codeFolders = project.Items.List.Where(i => i.IsFolder && string.Equals(i.Name, "App_Code", StringComparison.OrdinalIgnoreCase)).ToList();
     }
 
-    public object Proxy { get { return Automation.Wrap<VSWebSite>(this, typeof(VsInterfaces.a)); } }
+    public object Proxy { get { return Automation.Wrap<VSWebSite>(this); } }
 
     #region VSWebSite
 
     public AssemblyReferences References { get { return Automation.Wrap<AssemblyReferences>(_references); } }
 
+    public CodeFolders CodeFolders { get { return Automation.Wrap<CodeFolders>(this); } }
+
     #endregion
 
-    #region VsInterfaces.a: the code folders (VsInterfaces.b)
+    #region CodeFolders
 
-    public VsInterfaces.b k()
+    public int Count
     {
-      return Automation.Wrap<VsInterfaces.b>(this);
-    }
-
-    public int c()
-    {
-      return _codeFolders.Count;
+      get { return _codeFolders.Count; }
     }
 
     /// <summary>
     /// The code folder at a 1-based index.
     /// </summary>
-    public VsInterfaces.c a(int index)
+    public CodeFolder Item(object index)
     {
-      return Automation.Wrap<VsInterfaces.c>(new CodeFolder(_codeFolders[index - 1]));
+      return Automation.Wrap<CodeFolder>(new Folder(_codeFolders[(int)index - 1]));
     }
 
     /// <summary>
     /// The code folder so named (without regard to case); made in the site's folder and the
     /// project when there is none.
     /// </summary>
-    public ProjectItem a(string name)
+    public CodeFolder Add(string name)
     {
       SolutionItem folder = _codeFolders.FirstOrDefault(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
       if (folder == null)
@@ -65,26 +61,26 @@ namespace VisualStudio
         folder = _project.Items.Add(path, true);
         _codeFolders.Add(folder);
       }
-      return folder.Proxy;
+      return Automation.Wrap<CodeFolder>(new Folder(folder));
     }
 
     #endregion
 
     /// <summary>
-    /// A code folder (VsInterfaces.c).
+    /// A code folder (VsWebSite.CodeFolder).
     /// </summary>
-    private sealed class CodeFolder
+    private sealed class Folder
     {
       private readonly SolutionItem _item;
 
-      public CodeFolder(SolutionItem item)
+      public Folder(SolutionItem item)
       {
         _item = item;
       }
 
-      public ProjectItem b()
+      public ProjectItem ProjectItem
       {
-        return _item.Proxy;
+        get { return _item.Proxy; }
       }
     }
   }

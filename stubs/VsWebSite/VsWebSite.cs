@@ -1,5 +1,7 @@
 // Stands in for the web-site project interop (VsWebSite.Interop), which no registry serves: the
-// web site's assembly references, as the code model reads and adds them.
+// web site's assembly references and code folders, as the code model reads and adds them.
+using EnvDTE;
+
 namespace VsWebSite
 {
   /// <summary>
@@ -8,6 +10,8 @@ namespace VsWebSite
   public interface VSWebSite
   {
     AssemblyReferences References { get; }
+
+    CodeFolders CodeFolders { get; }
   }
 
   /// <summary>
@@ -34,5 +38,31 @@ namespace VsWebSite
   public interface AssemblyReference
   {
     string Name { get; }
+  }
+
+  /// <summary>
+  /// The web site's code folders (App_Code).
+  /// </summary>
+  public interface CodeFolders
+  {
+    int Count { get; }
+
+    /// <summary>
+    /// The code folder at a 1-based index.
+    /// </summary>
+    CodeFolder Item(object index);
+
+    /// <summary>
+    /// Makes the folder at that path a code folder.
+    /// </summary>
+    CodeFolder Add(string Path);
+  }
+
+  /// <summary>
+  /// One code folder of a web site.
+  /// </summary>
+  public interface CodeFolder
+  {
+    ProjectItem ProjectItem { get; }
   }
 }

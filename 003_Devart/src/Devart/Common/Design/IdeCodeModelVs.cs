@@ -289,23 +289,23 @@ namespace Devart.Common.Design
     {
       if (!IsWebProject) return null;
 
-      VsInterfaces.a webSite = _project.Object as VsInterfaces.a;
+      VSWebSite webSite = _project.Object as VSWebSite;
 
       if (webSite == null)
       {
         throw new System.ApplicationException("Expected project to be a VsWebSite.");
       }
 
-      for (int i = 1; i <= webSite.k().c(); i++)
+      for (int i = 1; i <= webSite.CodeFolders.Count; i++)
       {
-        VsInterfaces.c folder = webSite.k().a(i);
+        CodeFolder folder = webSite.CodeFolders.Item(i);
 
         // Folder names are compared case-insensitively, so "app_code" also matches.
-        if (string.Compare(folder.b().Name, "App_Code", true) == 0)
-          return new VsIdeProjectItem(this, folder.b());
+        if (string.Compare(folder.ProjectItem.Name, "App_Code", true) == 0)
+          return new VsIdeProjectItem(this, folder.ProjectItem);
       }
 
-      return new VsIdeProjectItem(this, webSite.k().a("App_Code"));
+      return new VsIdeProjectItem(this, webSite.CodeFolders.Add("App_Code").ProjectItem);
     }
     #endregion
 
@@ -483,7 +483,7 @@ namespace Devart.Common.Design
         // add it at the project root.
         if (_project.IsWebProject)
         {
-          VsInterfaces.a webSite = _project._project.Object as VsInterfaces.a;
+          VSWebSite webSite = _project._project.Object as VSWebSite;
 
           if (webSite == null)
           {
@@ -491,20 +491,20 @@ namespace Devart.Common.Design
           }
 
           ProjectItem folder = null;
-          for (int i = 1; i <= webSite.k().c(); i++)
+          for (int i = 1; i <= webSite.CodeFolders.Count; i++)
           {
-            VsInterfaces.c tmpFolder = webSite.k().a(i);
+            CodeFolder tmpFolder = webSite.CodeFolders.Item(i);
 
-            if (string.Compare(tmpFolder.b().Name, "App_Code", true) == 0)
+            if (string.Compare(tmpFolder.ProjectItem.Name, "App_Code", true) == 0)
             {
-              folder = tmpFolder.b();
+              folder = tmpFolder.ProjectItem;
               break;
             }
           }
 
           if (folder == null)
           {
-            folder = webSite.k().a("App_Code");
+            folder = webSite.CodeFolders.Add("App_Code").ProjectItem;
           }
 
           return new VsIdeProjectItem(_project, folder.ProjectItems.AddFromFile(fileName));
