@@ -1,16 +1,16 @@
 internal static class StringHasher
 {
-    internal static uint Fnv1aHash(string A_0)
+    internal static uint Fnv1aHash(string text)
     {
       uint num = 0;
-      if (A_0 != null)
+      if (text != null)
       {
         // Null input returns 0, distinct from the offset basis an empty string yields; each char
         // is mixed as one 16-bit unit, not as bytes.
         num = 2166136261U;
-        for (int index = 0; index < A_0.Length; ++index)
+        for (int index = 0; index < text.Length; ++index)
         {
-          num = ((uint) A_0[index] ^ num) * 16777619U;
+          num = (text[index] ^ num) * 16777619U;
         }
       }
       return num;

@@ -7,7 +7,7 @@ namespace Devart.Data.MySql
   /// </summary>
   internal class MySqlMetadataStub
   {
-    public static string GetMetadataValue(string A_0)
+    public static string GetMetadataValue(string name)
     {
       throw new NotImplementedException("Not implemented for DDEX provider.");
     }

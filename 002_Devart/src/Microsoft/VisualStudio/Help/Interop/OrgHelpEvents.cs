@@ -33,10 +33,10 @@ namespace Microsoft.VisualStudio.Help.Interop
           // touching the others.
           AdviseSink sink = new AdviseSink();
           int cookie = 0;
-          connectionPoint.Advise((object)sink, out cookie);
+          connectionPoint.Advise(sink, out cookie);
           sink.cookie = cookie;
           sink.collectionChangedHandler = value;
-          sinks.Add((object)sink);
+          sinks.Add(sink);
         }
       }
       remove
@@ -55,7 +55,7 @@ namespace Microsoft.VisualStudio.Help.Interop
           {
             sink = (AdviseSink)sinks[index];
             // Only the first sink whose handler equals the removed delegate is unadvised.
-            if (sink.collectionChangedHandler != null && sink.collectionChangedHandler.Equals((object)value))
+            if (sink.collectionChangedHandler != null && sink.collectionChangedHandler.Equals(value))
             {
               sinks.RemoveAt(index);
               connectionPoint.Unadvise(sink.cookie);
@@ -88,10 +88,10 @@ namespace Microsoft.VisualStudio.Help.Interop
           }
           AdviseSink sink = new AdviseSink();
           int cookie = 0;
-          connectionPoint.Advise((object)sink, out cookie);
+          connectionPoint.Advise(sink, out cookie);
           sink.cookie = cookie;
           sink.filterChangedHandler = value;
-          sinks.Add((object)sink);
+          sinks.Add(sink);
         }
       }
       remove
@@ -108,7 +108,7 @@ namespace Microsoft.VisualStudio.Help.Interop
           do
           {
             sink = (AdviseSink)sinks[index];
-            if (sink.filterChangedHandler != null && sink.filterChangedHandler.Equals((object)value))
+            if (sink.filterChangedHandler != null && sink.filterChangedHandler.Equals(value))
             {
               sinks.RemoveAt(index);
               connectionPoint.Unadvise(sink.cookie);
@@ -168,7 +168,7 @@ namespace Microsoft.VisualStudio.Help.Interop
           return;
         }
       }
-      System.GC.SuppressFinalize((object)this);
+      System.GC.SuppressFinalize(this);
     }
 
     /// <summary>
@@ -223,18 +223,18 @@ namespace Microsoft.VisualStudio.Help.Interop
     /// <summary>
     /// A sink holds only one handler kind, so the other callback does nothing.
     /// </summary>
-    public void OnCollectionChanged(string A_0, string A_1)
+    public void OnCollectionChanged(string bstrNewCollection, string bstrNewFilter)
     {
       if (collectionChangedHandler != null)
       {
-        collectionChangedHandler.Invoke(A_0, A_1);
+        collectionChangedHandler.Invoke(bstrNewCollection, bstrNewFilter);
       }
     }
-    public void OnFilterChanged(string A_0)
+    public void OnFilterChanged(string bstrNewFilter)
     {
       if (filterChangedHandler != null)
       {
-        filterChangedHandler.Invoke(A_0);
+        filterChangedHandler.Invoke(bstrNewFilter);
       }
     }
   }

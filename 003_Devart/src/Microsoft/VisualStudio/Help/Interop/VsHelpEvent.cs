@@ -18,9 +18,9 @@ namespace Microsoft.VisualStudio.Help.Interop
     /// The argument must implement IConnectionPointContainer; otherwise the cast throws here, not
     /// at first subscription.
     /// </summary>
-    public HelpEventsSubscriber(object A_0)
+    public HelpEventsSubscriber(object source)
     {
-      this.container = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer) A_0;
+      this.container = (System.Runtime.InteropServices.ComTypes.IConnectionPointContainer) source;
     }
 
     public event IVsHelpEvents_OnCollectionChangedEventHandler OnCollectionChanged
@@ -37,10 +37,10 @@ namespace Microsoft.VisualStudio.Help.Interop
           // unadvised without touching the others.
           HelpEventsSink sink = new HelpEventsSink();
           int pdwCookie = 0;
-          this.connectionPoint.Advise((object) sink, out pdwCookie);
+          this.connectionPoint.Advise(sink, out pdwCookie);
           sink.Cookie = pdwCookie;
           sink.CollectionChangedHandler = value;
-          this.subscriptions.Add((object) sink);
+          this.subscriptions.Add(sink);
         }
       }
       remove
@@ -54,19 +54,19 @@ namespace Microsoft.VisualStudio.Help.Interop
           int count = this.subscriptions.Count;
           for (int index = 0; index < count; ++index)
           {
-            HelpEventsSink obj = (HelpEventsSink) this.subscriptions[index];
+            HelpEventsSink sink = (HelpEventsSink) this.subscriptions[index];
             // Only the first sink whose handler equals the value is removed; a handler added twice
             // needs two removes.
-            if (obj.CollectionChangedHandler != null && obj.CollectionChangedHandler.Equals((object) value))
+            if (sink.CollectionChangedHandler != null && sink.CollectionChangedHandler.Equals(value))
             {
               this.subscriptions.RemoveAt(index);
-              this.connectionPoint.Unadvise(obj.Cookie);
+              this.connectionPoint.Unadvise(sink.Cookie);
               // Count still holds the size before removal, so this fires when the list has just
               // become empty, forcing a fresh lookup on the next add.
               if (count <= 1)
               {
-                this.connectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) null;
-                this.subscriptions = (ArrayList) null;
+                this.connectionPoint = null;
+                this.subscriptions = null;
               }
               break;
             }
@@ -85,10 +85,10 @@ namespace Microsoft.VisualStudio.Help.Interop
             this.InitializeConnectionPoint();
           HelpEventsSink sink = new HelpEventsSink();
           int pdwCookie = 0;
-          this.connectionPoint.Advise((object) sink, out pdwCookie);
+          this.connectionPoint.Advise(sink, out pdwCookie);
           sink.Cookie = pdwCookie;
           sink.FilterChangedHandler = value;
-          this.subscriptions.Add((object) sink);
+          this.subscriptions.Add(sink);
         }
       }
       remove
@@ -100,15 +100,15 @@ namespace Microsoft.VisualStudio.Help.Interop
           int count = this.subscriptions.Count;
           for (int index = 0; index < count; ++index)
           {
-            HelpEventsSink obj = (HelpEventsSink) this.subscriptions[index];
-            if (obj.FilterChangedHandler != null && obj.FilterChangedHandler.Equals((object) value))
+            HelpEventsSink sink = (HelpEventsSink) this.subscriptions[index];
+            if (sink.FilterChangedHandler != null && sink.FilterChangedHandler.Equals(value))
             {
               this.subscriptions.RemoveAt(index);
-              this.connectionPoint.Unadvise(obj.Cookie);
+              this.connectionPoint.Unadvise(sink.Cookie);
               if (count <= 1)
               {
-                this.connectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) null;
-                this.subscriptions = (ArrayList) null;
+                this.connectionPoint = null;
+                this.subscriptions = null;
               }
               break;
             }
@@ -124,7 +124,7 @@ namespace Microsoft.VisualStudio.Help.Interop
 
     public void Dispose()
     {
-      Monitor.Enter((object) this);
+      Monitor.Enter(this);
       try
       {
         if (this.connectionPoint == null)
@@ -135,11 +135,11 @@ namespace Microsoft.VisualStudio.Help.Interop
           return;
         for (int index = 0; index < count; ++index)
         {
-          HelpEventsSink obj = (HelpEventsSink) this.subscriptions[index];
-          this.connectionPoint.Unadvise(obj.Cookie);
+          HelpEventsSink sink = (HelpEventsSink) this.subscriptions[index];
+          this.connectionPoint.Unadvise(sink.Cookie);
         }
-        this.connectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) null;
-        this.subscriptions = (ArrayList) null;
+        this.connectionPoint = null;
+        this.subscriptions = null;
       }
       catch (System.Exception)
       {
@@ -149,33 +149,33 @@ namespace Microsoft.VisualStudio.Help.Interop
       }
       finally
       {
-        Monitor.Exit((object) this);
+        Monitor.Exit(this);
       }
       // Also skipped by the early returns when no connection point exists or the list is empty.
-      System.GC.SuppressFinalize((object) this);
+      System.GC.SuppressFinalize(this);
     }
 
     private void InitializeConnectionPoint()
     {
-      System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) null;
+      System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP = null;
       byte[] rgb = new byte[16]
       {
-        (byte) 144,
-        (byte) 68,
-        (byte) 126,
-        (byte) 80,
-        (byte) 140,
-        (byte) 90,
-        (byte) 211,
-        (byte) 17,
-        (byte) 184,
-        (byte) 151,
-        (byte) 0,
-        (byte) 192,
-        (byte) 79,
-        (byte) 121,
-        (byte) 248,
-        (byte) 2
+        144,
+        68,
+        126,
+        80,
+        140,
+        90,
+        211,
+        17,
+        184,
+        151,
+        0,
+        192,
+        79,
+        121,
+        248,
+        2
       };
       Guid guid = new Guid(rgb);
       // FindConnectionPoint with the interface id built from the bytes above; a failure HRESULT
@@ -199,26 +199,26 @@ namespace Microsoft.VisualStudio.Help.Interop
     internal HelpEventsSink()
     {
       this.Cookie = 0;
-      this.CollectionChangedHandler = (IVsHelpEvents_OnCollectionChangedEventHandler) null;
-      this.FilterChangedHandler = (IVsHelpEvents_OnFilterChangedEventHandler) null;
+      this.CollectionChangedHandler = null;
+      this.FilterChangedHandler = null;
     }
 
     /// <summary>
     /// Called by the COM source; a sink created for filter events leaves this handler null and
     /// ignores the call.
     /// </summary>
-    public void OnCollectionChanged(string text1, string text2)
+    public void OnCollectionChanged(string bstrNewCollection, string bstrNewFilter)
     {
       if (this.CollectionChangedHandler == null)
         return;
-      this.CollectionChangedHandler(text1, text2);
+      this.CollectionChangedHandler(bstrNewCollection, bstrNewFilter);
     }
 
-    public void OnFilterChanged(string text1)
+    public void OnFilterChanged(string bstrNewFilter)
     {
       if (this.FilterChangedHandler == null)
         return;
-      this.FilterChangedHandler(text1);
+      this.FilterChangedHandler(bstrNewFilter);
     }
   }
 }
