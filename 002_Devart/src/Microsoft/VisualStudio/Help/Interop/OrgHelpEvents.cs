@@ -178,26 +178,7 @@ namespace Microsoft.VisualStudio.Help.Interop
     private void Initialize()
     {
       System.Runtime.InteropServices.ComTypes.IConnectionPoint point = null;
-      byte[] interfaceId = new byte[16]
-      {
-        144,
-        68,
-        126,
-        80,
-        140,
-        90,
-        211,
-        17,
-        184,
-        151,
-        0,
-        192,
-        79,
-        121,
-        248,
-        2
-      };
-      System.Guid guid = new System.Guid(interfaceId);
+      System.Guid guid = typeof(IVsHelpEvents).GUID;
       connectionPointContainer.FindConnectionPoint(ref guid, out point);
       connectionPoint = point;
       sinks = new System.Collections.ArrayList();

@@ -158,27 +158,8 @@ namespace Microsoft.VisualStudio.Help.Interop
     private void InitializeConnectionPoint()
     {
       System.Runtime.InteropServices.ComTypes.IConnectionPoint ppCP = null;
-      byte[] rgb = new byte[16]
-      {
-        144,
-        68,
-        126,
-        80,
-        140,
-        90,
-        211,
-        17,
-        184,
-        151,
-        0,
-        192,
-        79,
-        121,
-        248,
-        2
-      };
-      Guid guid = new Guid(rgb);
-      // FindConnectionPoint with the interface id built from the bytes above; a failure HRESULT
+      Guid guid = typeof(IVsHelpEvents).GUID;
+      // FindConnectionPoint with the event interface's id; a failure HRESULT
       // surfaces as a COM exception out of add.
       this.container.FindConnectionPoint(ref guid, out ppCP);
       this.connectionPoint = ppCP;
