@@ -95,9 +95,9 @@ namespace Devart.Common.Design
     /// <summary>
     /// IsWebProject compares only WebSiteProjectKind, case-insensitively.
     /// </summary>
-    public const string ProjectKindOne = "{F184B08F-C81C-45F6-A57F-5ABD9991F28F}";
-    public const string ProjectKindTwo = "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}";
-    public const string ProjectKindThree = "{8BC9CEB8-8B4A-11D0-8D11-00A0C91BC942}";
+    public const string VBProjectKind = "{F184B08F-C81C-45F6-A57F-5ABD9991F28F}";
+    public const string CSharpProjectKind = "{FAE04EC0-301F-11D3-BF4B-00C04F79EFBC}";
+    public const string VCProjectKind = "{8BC9CEB8-8B4A-11D0-8D11-00A0C91BC942}";
     public const string WebSiteProjectKind = "{E24C65DC-7377-472b-9ABA-BC803B73C61A}";
     #endregion
 
