@@ -26,12 +26,12 @@ namespace Devart.Data.MySql.Vs.DDEX
     {
       if (typeName == null) throw new ArgumentNullException("typeName");
       string[] parts = null;
-      int id = MySqlDataObjectIdentifierResolver.GetTypeCode(typeName);
-      if (id == -1)
+      int partCount = MySqlDataObjectIdentifierResolver.GetPartCount(typeName);
+      if (partCount == -1)
         throw new NotSupportedException("Type " + typeName + " is not supported.");
-      // Array length comes from the type code, e.g. 4 for Column, so more dots than that throw
+      // Array length comes from the part count, e.g. 4 for Column, so more dots than that throw
       // FormatException.
-      parts = new string[id];
+      parts = new string[partCount];
 
       if (identifier != null)
       {

@@ -46,7 +46,7 @@ namespace Devart.Data.MySql.Vs.DDEX
     /// Returns how many identifier parts a type name has, which sizes the array built by
     /// SplitIntoParts; -1 marks an unknown type.
     /// </summary>
-    internal static int GetTypeCode(string typeName)
+    internal static int GetPartCount(string typeName)
     {
       switch (typeName)
       {
