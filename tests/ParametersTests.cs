@@ -185,9 +185,9 @@ namespace Tests
       Assert.Equal(MySqlType.VarChar, command.Parameters[0].MySqlType);
       Assert.Equal(ParameterDirection.Input, command.Parameters[0].Direction);
       Assert.Equal(directionEnabled, Dialogs.Find<ComboBox>(frame, "direction").Enabled);
-      Assert.True(Dialogs.Find<NumericUpDown>(frame, "ccParamSizeBox").Enabled);
+      Assert.True(Dialogs.Find<NumericUpDown>(frame, "sizeBox").Enabled);
       Pick(frame, MySqlType.Int);
-      Assert.False(Dialogs.Find<Label>(frame, "ccParamSizeLabel").Enabled);
+      Assert.False(Dialogs.Find<Label>(frame, "sizeLabel").Enabled);
     }
 
     [Theory]

@@ -15,9 +15,9 @@ namespace Devart.Common.Design
     #region Controls
 
     protected ListBox parameters;
-    protected Label typeLabel, directionLabel, ccParamSizeLabel, precisionLabel, scaleLabel, valueLabel;
+    protected Label typeLabel, directionLabel, sizeLabel, precisionLabel, scaleLabel, valueLabel;
     protected ComboBox type, direction;
-    protected NumericUpDown ccParamSizeBox, precisionBox, scaleBox;
+    protected NumericUpDown sizeBox, precisionBox, scaleBox;
     protected TextBox valueBox;
 
     #endregion
@@ -95,7 +95,7 @@ namespace Devart.Common.Design
       loading = true;
       try
       {
-        foreach (Control c in new Control[] { type, direction, ccParamSizeBox, precisionBox, scaleBox, valueBox })
+        foreach (Control c in new Control[] { type, direction, sizeBox, precisionBox, scaleBox, valueBox })
           c.Enabled = p != null;
         if (p == null)
           return;
@@ -104,7 +104,7 @@ namespace Devart.Common.Design
         // The type rules set the direction and the labels; the parameter's own direction is shown after.
         ParameterDbTypeChanged(dbType);
         direction.SelectedIndex = direction.Items.IndexOf(p.Direction);
-        ccParamSizeBox.Value = Math.Max(0, p.Size);
+        sizeBox.Value = Math.Max(0, p.Size);
         precisionBox.Value = p.Precision;
         scaleBox.Value = p.Scale;
         valueBox.Text = p.Value == null || p.Value is DBNull ? "" : p.Value.ToString();
@@ -131,8 +131,8 @@ namespace Devart.Common.Design
         return;
       if (sender == direction && direction.SelectedItem != null)
         p.Direction = (ParameterDirection)direction.SelectedItem;
-      else if (sender == ccParamSizeBox)
-        p.Size = (int)ccParamSizeBox.Value;
+      else if (sender == sizeBox)
+        p.Size = (int)sizeBox.Value;
       else if (sender == precisionBox)
         p.Precision = (byte)precisionBox.Value;
       else if (sender == scaleBox)
@@ -160,18 +160,18 @@ namespace Devart.Common.Design
       foreach (ParameterDirection d in Enum.GetValues(typeof(ParameterDirection)))
         direction.Items.Add(d);
       direction.SelectedIndexChanged += field_Changed;
-      ccParamSizeBox = new NumericUpDown { Name = "ccParamSizeBox", Maximum = int.MaxValue };
+      sizeBox = new NumericUpDown { Name = "sizeBox", Maximum = int.MaxValue };
       precisionBox = new NumericUpDown { Name = "precisionBox", Maximum = byte.MaxValue };
       scaleBox = new NumericUpDown { Name = "scaleBox", Maximum = byte.MaxValue };
       valueBox = new TextBox { Name = "valueBox" };
       valueBox.TextChanged += field_Changed;
-      ccParamSizeBox.ValueChanged += field_Changed;
+      sizeBox.ValueChanged += field_Changed;
       precisionBox.ValueChanged += field_Changed;
       scaleBox.ValueChanged += field_Changed;
 
       typeLabel = AddRow(0, "typeLabel", "Type:", type);
       directionLabel = AddRow(1, "directionLabel", "Direction:", direction);
-      ccParamSizeLabel = AddRow(2, "ccParamSizeLabel", "Size:", ccParamSizeBox);
+      sizeLabel = AddRow(2, "sizeLabel", "Size:", sizeBox);
       precisionLabel = AddRow(3, "precisionLabel", "Precision:", precisionBox);
       scaleLabel = AddRow(4, "scaleLabel", "Scale:", scaleBox);
       valueLabel = AddRow(5, "valueLabel", "Value:", valueBox);

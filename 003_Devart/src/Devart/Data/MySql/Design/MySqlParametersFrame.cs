@@ -68,11 +68,11 @@ namespace Devart.Data.MySql.Design
 			// editable only for stored procedures or when no command is attached.
 			direction.SelectedIndex = direction.Items.IndexOf(ParameterDirection.Input);
 			direction.Enabled = directionLabel.Enabled = (Command==null || Command.CommandType == CommandType.StoredProcedure);
-			MySqlType as_type = (MySqlType)dbType;
+			MySqlType mySqlType = (MySqlType)dbType;
 			// Size applies only to the listed string, binary, Enum and Set types.
-			ccParamSizeLabel.Enabled = (as_type == MySqlType.Enum || as_type == MySqlType.Binary || as_type == MySqlType.Char ||
-				as_type == MySqlType.Text || as_type == MySqlType.VarChar || as_type == MySqlType.Set || as_type == MySqlType.Blob);
-			ccParamSizeBox.Enabled = ccParamSizeLabel.Enabled;
+			sizeLabel.Enabled = (mySqlType == MySqlType.Enum || mySqlType == MySqlType.Binary || mySqlType == MySqlType.Char ||
+				mySqlType == MySqlType.Text || mySqlType == MySqlType.VarChar || mySqlType == MySqlType.Set || mySqlType == MySqlType.Blob);
+			sizeBox.Enabled = sizeLabel.Enabled;
 			// Web projects override the rule above and always allow editing direction.
 			if (isWebEnvironment)
 				direction.Enabled = directionLabel.Enabled = true;
