@@ -26,7 +26,7 @@ namespace Devart.Data.MySql.Vs.DDEX
 			// rejected before the connection is locked.
 			if (parameters == null || parameters.Length < 1 || parameters[0] == null || parameters[0].ToString().Length == 0)
 				throw new ArgumentNullException("parameters");
-			string name = (string)parameters[0].ToString();
+			string name = parameters[0].ToString();
 
 			MySqlConnection connection = Connection.GetLockedProviderObject() as MySqlConnection;
 
@@ -233,18 +233,18 @@ namespace Devart.Data.MySql.Vs.DDEX
 			try
 			{
 				var dotIndex = version.IndexOf(".", 0);
-				var major = Convert.ToInt32(version.Substring(0, dotIndex));
+				var number = Convert.ToInt32(version.Substring(0, dotIndex));
 				var tempIndex = dotIndex + 1;
 				var dotIndex2 = version.IndexOf(".", tempIndex);
-				major = major * 100 + Convert.ToInt32(version.Substring(tempIndex, dotIndex2 - tempIndex));
+				number = number * 100 + Convert.ToInt32(version.Substring(tempIndex, dotIndex2 - tempIndex));
 
 				var lastIndex = dotIndex2 + 1;
 				// Stops at the first non-digit, so build suffixes after the patch number are
 				// ignored.
 				for (; lastIndex < version.Length && char.IsNumber(version[lastIndex]); lastIndex++)
 					;
-				major = major * 100 + Convert.ToInt32(version.Substring(dotIndex2 + 1, lastIndex - (dotIndex2 + 1)));
-				return major;
+				number = number * 100 + Convert.ToInt32(version.Substring(dotIndex2 + 1, lastIndex - (dotIndex2 + 1)));
+				return number;
 			}
 			catch
 			{
