@@ -61,9 +61,9 @@ namespace Devart.Common.Design
       this.SizeGripStyle = SizeGripStyle.Show;
       this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
       this.Text = "Component Editor";
-      this.Closing += new System.ComponentModel.CancelEventHandler(this.DataSetEditor_Closing);
+      this.Closing += new System.ComponentModel.CancelEventHandler(this.ComponentEditorForm_Closing);
       this.Load += new System.EventHandler(this.ComponentEditorForm_Load);
-      this.Closed += new System.EventHandler(this.DataSetEditor_Closed);
+      this.Closed += new System.EventHandler(this.ComponentEditorForm_Closed);
       this.ResumeLayout(false);
     }
 
@@ -257,7 +257,7 @@ namespace Devart.Common.Design
         this.Size = defaultsize;
     }
 
-    void DataSetEditor_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+    void ComponentEditorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {
       // Remembered so focus can go back to it if closing is cancelled.
       Control tmp = this.ActiveControl;
@@ -318,7 +318,7 @@ namespace Devart.Common.Design
       }
     }
 
-    private void DataSetEditor_Closed(object sender, System.EventArgs e)
+    private void ComponentEditorForm_Closed(object sender, System.EventArgs e)
     {
       string key = null;
       try
